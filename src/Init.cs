@@ -320,9 +320,10 @@ public class Init : MonoBehaviour
             // disable
             else
             {
-                // A second click on a set cell clears it. The fleet is not checked again here.
+                // A second click on a set cell clears it, and the fleet is checked again.
                 GO.SetSprite(GO.ColorWhite, Ccell.k as GameObject);
                 Ccell.t = null;
+                MarkErrCellPanel1();
             }
         }
 

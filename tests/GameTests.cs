@@ -322,4 +322,20 @@ public class GameTests
         }
         finally { cam.name = "Main Camera"; }
     }
+
+    //**************************************************************
+    // issue 3: slips in Init
+    [Fact]
+    public void ClearingACellOfACompleteFleetStopsFiring()
+    {
+        Begin();
+        Click("P1:", Fleet);
+        host.Run("click P1:55");
+        host.Run("click P2:00");
+        Assert.Equal(0, Count());
+        Assert.Equal(0, Shots(0f) + Shots(2f));
+        host.Run("click P1:55");
+        Assert.Equal(GO.ColorClick, Color("P1:55"));
+    }
+
 }
