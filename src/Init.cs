@@ -2174,9 +2174,9 @@ public class Init : MonoBehaviour
                 {
                     recommCoord = (byte)(tagretCoord + 10);
 
-                    if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 10), CLstCoordAnswerRecomm))
+                    if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm))
                     {
-                        recommCoordAdd1 = (byte)(tagretCoord + 10);
+                        recommCoordAdd1 = (byte)(tagretCoord + 1);
                     }
 
                     return;

@@ -338,4 +338,14 @@ public class GameTests
         Assert.Equal(GO.ColorClick, Color("P1:55"));
     }
 
+    [Fact]
+    public void AfterAHitWithMinus10AndMinus1DecidedTheComputerTriesPlus10ThenPlus1()
+    {
+        Script s = Begin();
+        Click("P1:", Fleet);
+        s.Cells = new Queue<int>(new[] { 23, 32, 33, 99 });
+        for (int i = 0; i < 5; i++) { host.Run("click P2:" + Misses(0)[i]); }
+        Assert.Equal(1, Markers("sun", "P1:43"));
+        Assert.Equal(1, Markers("red", "P1:34"));
+    }
 }
