@@ -124,6 +124,7 @@ public class GameTests
     [Fact]
     public void StartWithoutMainCameraShowsTheRedBar()
     {
+        Begin();
         GameObject cam = GameObject.Find("Main Camera");
         cam.name = "Other Camera";
         try { Host.Call(new GameObject("Init 2").AddComponent<Init>(), "Start"); }
