@@ -1532,8 +1532,8 @@ public class Init : MonoBehaviour
                     // For an inner cell, all four diagonals are ruled out when still undecided.
                     if (baAnswer[Convert.ToByte((x + 1) + "" + (y - 1))] == 255) { MarkAnswer(Convert.ToByte((x + 1) + "" + (y - 1))); }  //2
                     if (baAnswer[Convert.ToByte((x + 1) + "" + (y + 1))] == 255) { MarkAnswer(Convert.ToByte((x + 1) + "" + (y + 1))); }  //3
-                    if (baAnswer[Convert.ToByte((x - 1) + "" + (y - 1))] == 255) { MarkAnswer(Convert.ToByte((x - 1) + "" + (y - 1))); zeroAnswer.Add(Convert.ToByte(x + "" + y)); }  //4
-                    if (baAnswer[Convert.ToByte((x - 1) + "" + (y + 1))] == 255) { MarkAnswer(Convert.ToByte((x - 1) + "" + (y + 1))); zeroAnswer.Add(Convert.ToByte(x + "" + y)); }  //5
+                    if (baAnswer[Convert.ToByte((x - 1) + "" + (y - 1))] == 255) { MarkAnswer(Convert.ToByte((x - 1) + "" + (y - 1))); }  //4
+                    if (baAnswer[Convert.ToByte((x - 1) + "" + (y + 1))] == 255) { MarkAnswer(Convert.ToByte((x - 1) + "" + (y + 1))); }  //5
 
 
                     if (y < 6)

@@ -349,4 +349,17 @@ public class GameTests
         Assert.Equal(1, Markers("sun", "P1:43"));
         Assert.Equal(1, Markers("red", "P1:34"));
     }
+
+    //**************************************************************
+    // issue 6: a hit on an inner cell rules out no cell of the fleet
+    [Fact]
+    public void TheComputerFiresAtEveryCellOfTheFleetLeftAfterItsHits()
+    {
+        Script s = Begin();
+        Click("P1:", Fleet);
+        s.Cells = new Queue<int>(new[] { 68, 10, 33, 78 });
+        List<string> misses = Misses(0);
+        for (int i = 0; (i < 30) && (Markers("red", "P1:78") == 0); i++) { host.Run("click P2:" + misses[i]); }
+        Assert.Equal(1, Markers("red", "P1:78"));
+    }
 }
