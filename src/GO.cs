@@ -111,11 +111,15 @@ public class GO : MonoBehaviour {
     }
 
     /// <summary>
-    /// Builds a new texture and sprite on each call; the scale and position of the object stay as
-    /// they were.
+    /// Builds a new texture and sprite on each call and destroys the ones shown before; the scale
+    /// and position of the object stay as they were.
     /// </summary>
     public static void SetSprite(byte[] image, GameObject spriteGO) {
         SpriteRenderer spriteRenderer = spriteGO.GetComponent<SpriteRenderer>();
+        if (spriteRenderer.sprite != null) {
+            Destroy(spriteRenderer.sprite.texture);
+            Destroy(spriteRenderer.sprite);
+        }
         Texture2D texture = new Texture2D(0, 0);
         texture.LoadImage(image); // загружаем PNG в текстуру
 

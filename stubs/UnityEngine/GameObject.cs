@@ -63,7 +63,14 @@ namespace UnityEngine
     }
     //****************************************************************
 
-    public class Component
+    public class Object
+    {
+        // The stand-in holds no native memory, so there is nothing to free.
+        public static void Destroy(Object obj) { }
+    }
+    //****************************************************************
+
+    public class Component : Object
     {
         public GameObject gameObject;
     }

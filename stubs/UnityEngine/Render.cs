@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (not the engine itself): textures, sprites and what draws them.
 namespace UnityEngine
 {
-    public class Texture2D
+    public class Texture2D : Object
     {
         public int width;
         public int height;
@@ -29,7 +29,7 @@ namespace UnityEngine
     }
     //****************************************************************
 
-    public class Sprite
+    public class Sprite : Object
     {
         public const float pixelsPerUnit = 100f;
 
