@@ -235,7 +235,7 @@ public class Init : MonoBehaviour
         Vector3 sc = goClick.transform.localScale;
         // The pressed icon shrinks to 1/1.3 of its size. The original scale is kept in l so it can
         // be restored after 0.3 seconds.
-        goClick.transform.localScale = new Vector3(sc.x / 1.3f, sc.y / 1.3f, sc.y);
+        goClick.transform.localScale = new Vector3(sc.x / 1.3f, sc.y / 1.3f, sc.z);
         CClick = new ACL { k = goClick, n = (object)0.3f, l = (object)sc };
 
     }//***********************************************************************  
