@@ -2473,6 +2473,8 @@ public class Init : MonoBehaviour
         // AI
         recommCoord = 255;
         recommCoordAdd1 = 255;
+        recommCoordAdd2 = 255;
+        recommCoordAdd3 = 255;
         last_tagretCoord = -1;
     }//***********************************************************************  
 
