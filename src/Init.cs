@@ -2106,17 +2106,18 @@ public class Init : MonoBehaviour
             if (numSt4 < 1 || numSt3 < 2 || numSt2 < 3)
             {
                 // A step of -10 moves to the previous column (x - 1) and a step of -1 moves to the
-                // previous row (y - 1), because the index is x*10+y. The first free neighbour
+                // previous row (y - 1), because the index is x*10+y. A row step is not taken out of
+                // row 0 or 9, where it would reach the next column. The first free neighbour
                 // becomes the next shot, and up to three more wait in the recommCoordAdd slots.
                 if (IsFreeCoordAnswerRecomm((byte)(tagretCoord - 10), CLstCoordAnswerRecomm)) // up
                 {
                     recommCoord = (byte)(tagretCoord - 10);
 
-                    if (IsFreeCoordAnswerRecomm((byte)(tagretCoord - 1), CLstCoordAnswerRecomm)) // left
+                    if ((tagretCoord % 10 != 0) && IsFreeCoordAnswerRecomm((byte)(tagretCoord - 1), CLstCoordAnswerRecomm)) // left
                     {
                         recommCoordAdd1 = (byte)(tagretCoord - 1);
 
-                        if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm))
+                        if ((tagretCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm))
                         {
                             recommCoordAdd2 = (byte)(tagretCoord + 1);
 
@@ -2131,7 +2132,7 @@ public class Init : MonoBehaviour
                         }
                     }
 
-                    else if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm)) // rigth
+                    else if ((tagretCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm)) // rigth
                     {
                         recommCoordAdd1 = (byte)(tagretCoord + 1);
 
@@ -2149,11 +2150,11 @@ public class Init : MonoBehaviour
                     return;
                 }
 
-                else if (IsFreeCoordAnswerRecomm((byte)(tagretCoord - 1), CLstCoordAnswerRecomm)) // left
+                else if ((tagretCoord % 10 != 0) && IsFreeCoordAnswerRecomm((byte)(tagretCoord - 1), CLstCoordAnswerRecomm)) // left
                 {
                     recommCoord = (byte)(tagretCoord - 1);
 
-                    if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm))
+                    if ((tagretCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm))
                     {
                         recommCoordAdd1 = (byte)(tagretCoord + 1);
 
@@ -2174,14 +2175,14 @@ public class Init : MonoBehaviour
                 {
                     recommCoord = (byte)(tagretCoord + 10);
 
-                    if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm))
+                    if ((tagretCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm))
                     {
                         recommCoordAdd1 = (byte)(tagretCoord + 1);
                     }
 
                     return;
                 }
-                else if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm)) // rigth
+                else if ((tagretCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm)) // rigth
                 {
                     recommCoord = (byte)(tagretCoord + 1);
 
@@ -2273,7 +2274,7 @@ public class Init : MonoBehaviour
         {
             // 2 checker
             if (IsCoordAnswerRecomm((byte)(ba[i] + 10), ba)) { MarkCoordAnswerRecomm((byte)(ba[i] + 10), ba); ba[i] = 255; return 2; } // down
-            else if (IsCoordAnswerRecomm((byte)(ba[i] + 1), ba)) { MarkCoordAnswerRecomm((byte)(ba[i] + 1), ba); ba[i] = 255; return 2; } // single
+            else if ((ba[i] % 10 != 9) && IsCoordAnswerRecomm((byte)(ba[i] + 1), ba)) { MarkCoordAnswerRecomm((byte)(ba[i] + 1), ba); ba[i] = 255; return 2; } // single
             else { ba[i] = 255; return 1; }
         }
 
@@ -2286,9 +2287,9 @@ public class Init : MonoBehaviour
                 else { MarkCoordAnswerRecomm((byte)(ba[i] + 10), ba); ba[i] = 255; return 2; }
 
             }
-            else if (IsCoordAnswerRecomm((byte)(ba[i] + 1), ba))
+            else if ((ba[i] % 10 != 9) && IsCoordAnswerRecomm((byte)(ba[i] + 1), ba))
             {
-                if (IsCoordAnswerRecomm((byte)(ba[i] + 2), ba)) { MarkCoordAnswerRecomm((byte)(ba[i] + 2), ba); MarkCoordAnswerRecomm((byte)(ba[i] + 1), ba); ba[i] = 255; return 3; }
+                if ((ba[i] % 10 < 8) && IsCoordAnswerRecomm((byte)(ba[i] + 2), ba)) { MarkCoordAnswerRecomm((byte)(ba[i] + 2), ba); MarkCoordAnswerRecomm((byte)(ba[i] + 1), ba); ba[i] = 255; return 3; }
                 else { MarkCoordAnswerRecomm((byte)(ba[i] + 1), ba); ba[i] = 255; return 2; }
             }
             else { ba[i] = 255; return 1; }
@@ -2307,11 +2308,11 @@ public class Init : MonoBehaviour
                 }
                 else { MarkCoordAnswerRecomm((byte)(ba[i] + 10), ba); ba[i] = 255; return 2; }
             }
-            else if (IsCoordAnswerRecomm((byte)(ba[i] + 1), ba))
+            else if ((ba[i] % 10 != 9) && IsCoordAnswerRecomm((byte)(ba[i] + 1), ba))
             {
-                if (IsCoordAnswerRecomm((byte)(ba[i] + 2), ba))
+                if ((ba[i] % 10 < 8) && IsCoordAnswerRecomm((byte)(ba[i] + 2), ba))
                 {
-                    if (IsCoordAnswerRecomm((byte)(ba[i] + 3), ba)) { MarkCoordAnswerRecomm((byte)(ba[i] + 3), ba); MarkCoordAnswerRecomm((byte)(ba[i] + 2), ba); MarkCoordAnswerRecomm((byte)(ba[i] + 1), ba); ba[i] = 255; return 4; }
+                    if ((ba[i] % 10 < 7) && IsCoordAnswerRecomm((byte)(ba[i] + 3), ba)) { MarkCoordAnswerRecomm((byte)(ba[i] + 3), ba); MarkCoordAnswerRecomm((byte)(ba[i] + 2), ba); MarkCoordAnswerRecomm((byte)(ba[i] + 1), ba); ba[i] = 255; return 4; }
                     else { MarkCoordAnswerRecomm((byte)(ba[i] + 2), ba); MarkCoordAnswerRecomm((byte)(ba[i] + 1), ba); ba[i] = 255; return 3; }
                 }
                 else { MarkCoordAnswerRecomm((byte)(ba[i] + 1), ba); ba[i] = 255; return 2; }
