@@ -36,7 +36,7 @@ public class Init : MonoBehaviour
     private static byte recommCoordAdd1 = 255;
     private static byte recommCoordAdd2 = 255;
     private static byte recommCoordAdd3 = 255;
-    private static int last_tagretCoord = -1;
+    private static int last_targetCoord = -1;
 
     private static bool fErrorUpdate = false;
 
@@ -49,7 +49,7 @@ public class Init : MonoBehaviour
 
     private static ACL CDelClick = null;
     private static string stage = null;
-    private static int tagretCoord = -1;
+    private static int targetCoord = -1;
     //************************************************************* ************************************************************
 
     private void Awake() { }
@@ -271,9 +271,9 @@ public class Init : MonoBehaviour
         OptimizeAnswer();
 
         // A new hit is kept as the point Answer jumps from if no neighbour gets queued.
-        if (tagretCoord != -1) { last_tagretCoord = tagretCoord; }
+        if (targetCoord != -1) { last_targetCoord = targetCoord; }
 
-        RecommCoord(tagretCoord);
+        RecommCoord(targetCoord);
         stage = "3";
 
     }//***********************************************************************  
@@ -1133,16 +1133,16 @@ public class Init : MonoBehaviour
 
         do
         {
-            // go tagretCoord
+            // go targetCoord
             if (recommCoord != 255)
             {
                 numAnswer = recommCoord;
                 recommCoord = 255;
-                last_tagretCoord = -1;
+                last_targetCoord = -1;
             }
 
-            // go last_tagretCoord
-            else if (last_tagretCoord != -1)
+            // go last_targetCoord
+            else if (last_targetCoord != -1)
             {
                 // With no queued target, the shot jumps 2 or 3 cells from the last hit along one
                 // axis, because Random.Range with int arguments excludes its upper bound. For
@@ -1152,24 +1152,24 @@ public class Init : MonoBehaviour
                 int num = UnityEngine.Random.Range(2, 4);
                 if (numChange == 0)
                 {
-                    numAnswer = last_tagretCoord + num;
+                    numAnswer = last_targetCoord + num;
                 }
                 else if (numChange == 1)
                 {
-                    numAnswer = last_tagretCoord - num;
+                    numAnswer = last_targetCoord - num;
                 }
                 else if (numChange == 2)
                 {
-                    numAnswer = last_tagretCoord + (num * 10);
+                    numAnswer = last_targetCoord + (num * 10);
                 }
                 else if (numChange == 3)
                 {
-                    numAnswer = last_tagretCoord - (num * 10);
+                    numAnswer = last_targetCoord - (num * 10);
                 }
 
                 if ((numAnswer < 0) || (numAnswer > 99)) { numAnswer = UnityEngine.Random.Range(0, 100); }
 
-                last_tagretCoord = -1;
+                last_targetCoord = -1;
             }
 
             else
@@ -1188,7 +1188,7 @@ public class Init : MonoBehaviour
         // 0.83). Rows go downward on screen.
         Vector3 pos = new Vector3(xPanel1 + (d * x), yPanel1 - (d * y), 1f);
         ACL Ccell = SearchCellPanel1(ss);
-        tagretCoord = -1;
+        targetCoord = -1;
 
         // is
         if (Ccell != null)
@@ -1197,7 +1197,7 @@ public class Init : MonoBehaviour
             // baAnswer states: 255 means not yet decided, 0 means hit on the player's fleet, 2
             // means miss, and 1 means ruled out by OptimizeAnswer.
             baAnswer[numAnswer] = 0;
-            tagretCoord = numAnswer;
+            targetCoord = numAnswer;
         }
 
         // is free
@@ -2062,7 +2062,7 @@ public class Init : MonoBehaviour
     }//***********************************************************************  
 
     //*********************************************************************** 
-    private static void RecommCoord(int tagretCoord)
+    private static void RecommCoord(int targetCoord)
     {
         ACL CLstCoordAnswerRecomm = CreateCLstCoordAnswerRecomm();
         byte[] targetLstCoordAnswerRecomm = CreateBAtargetLstCoordAnswerRecomm(CLstCoordAnswerRecomm);
@@ -2085,7 +2085,7 @@ public class Init : MonoBehaviour
         }
 
         // go add
-        if ((recommCoordAdd1 != 255) && (tagretCoord == -1))
+        if ((recommCoordAdd1 != 255) && (targetCoord == -1))
         {
             // While no new hit was made, queued neighbours are used one by one. The queue shifts
             // up and the last slot is emptied to 255.
@@ -2098,7 +2098,7 @@ public class Init : MonoBehaviour
 
 
 
-        if (tagretCoord != -1)
+        if (targetCoord != -1)
         {
             // Neighbours are queued only while the hits do not yet show the full set of long ships
             // (one 4, two 3s and three 2s). Once those are all found, the next shot falls back to
@@ -2109,82 +2109,82 @@ public class Init : MonoBehaviour
                 // previous row (y - 1), because the index is x*10+y. A row step is not taken out of
                 // row 0 or 9, where it would reach the next column. The first free neighbour
                 // becomes the next shot, and up to three more wait in the recommCoordAdd slots.
-                if (IsFreeCoordAnswerRecomm((byte)(tagretCoord - 10), CLstCoordAnswerRecomm)) // up
+                if (IsFreeCoordAnswerRecomm((byte)(targetCoord - 10), CLstCoordAnswerRecomm)) // up
                 {
-                    recommCoord = (byte)(tagretCoord - 10);
+                    recommCoord = (byte)(targetCoord - 10);
 
-                    if ((tagretCoord % 10 != 0) && IsFreeCoordAnswerRecomm((byte)(tagretCoord - 1), CLstCoordAnswerRecomm)) // left
+                    if ((targetCoord % 10 != 0) && IsFreeCoordAnswerRecomm((byte)(targetCoord - 1), CLstCoordAnswerRecomm)) // left
                     {
-                        recommCoordAdd1 = (byte)(tagretCoord - 1);
+                        recommCoordAdd1 = (byte)(targetCoord - 1);
 
-                        if ((tagretCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm))
+                        if ((targetCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(targetCoord + 1), CLstCoordAnswerRecomm))
                         {
-                            recommCoordAdd2 = (byte)(tagretCoord + 1);
+                            recommCoordAdd2 = (byte)(targetCoord + 1);
 
-                            if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 10), CLstCoordAnswerRecomm))
+                            if (IsFreeCoordAnswerRecomm((byte)(targetCoord + 10), CLstCoordAnswerRecomm))
                             {
-                                recommCoordAdd3 = (byte)(tagretCoord + 10);
+                                recommCoordAdd3 = (byte)(targetCoord + 10);
                             }
                         }
-                        else if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 10), CLstCoordAnswerRecomm))
+                        else if (IsFreeCoordAnswerRecomm((byte)(targetCoord + 10), CLstCoordAnswerRecomm))
                         {
-                            recommCoordAdd2 = (byte)(tagretCoord + 10);
+                            recommCoordAdd2 = (byte)(targetCoord + 10);
                         }
                     }
 
-                    else if ((tagretCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm)) // rigth
+                    else if ((targetCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(targetCoord + 1), CLstCoordAnswerRecomm)) // rigth
                     {
-                        recommCoordAdd1 = (byte)(tagretCoord + 1);
+                        recommCoordAdd1 = (byte)(targetCoord + 1);
 
-                        if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 10), CLstCoordAnswerRecomm))
+                        if (IsFreeCoordAnswerRecomm((byte)(targetCoord + 10), CLstCoordAnswerRecomm))
                         {
-                            recommCoordAdd2 = (byte)(tagretCoord + 10);
+                            recommCoordAdd2 = (byte)(targetCoord + 10);
                         }
                     }
 
-                    else if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 10), CLstCoordAnswerRecomm)) // down
+                    else if (IsFreeCoordAnswerRecomm((byte)(targetCoord + 10), CLstCoordAnswerRecomm)) // down
                     {
-                        recommCoordAdd1 = (byte)(tagretCoord + 10);
+                        recommCoordAdd1 = (byte)(targetCoord + 10);
                     }
 
                     return;
                 }
 
-                else if ((tagretCoord % 10 != 0) && IsFreeCoordAnswerRecomm((byte)(tagretCoord - 1), CLstCoordAnswerRecomm)) // left
+                else if ((targetCoord % 10 != 0) && IsFreeCoordAnswerRecomm((byte)(targetCoord - 1), CLstCoordAnswerRecomm)) // left
                 {
-                    recommCoord = (byte)(tagretCoord - 1);
+                    recommCoord = (byte)(targetCoord - 1);
 
-                    if ((tagretCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm))
+                    if ((targetCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(targetCoord + 1), CLstCoordAnswerRecomm))
                     {
-                        recommCoordAdd1 = (byte)(tagretCoord + 1);
+                        recommCoordAdd1 = (byte)(targetCoord + 1);
 
-                        if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 10), CLstCoordAnswerRecomm))
+                        if (IsFreeCoordAnswerRecomm((byte)(targetCoord + 10), CLstCoordAnswerRecomm))
                         {
-                            recommCoordAdd2 = (byte)(tagretCoord + 10);
+                            recommCoordAdd2 = (byte)(targetCoord + 10);
                         }
                     }
-                    else if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 10), CLstCoordAnswerRecomm))
+                    else if (IsFreeCoordAnswerRecomm((byte)(targetCoord + 10), CLstCoordAnswerRecomm))
                     {
-                        recommCoordAdd1 = (byte)(tagretCoord + 10);
+                        recommCoordAdd1 = (byte)(targetCoord + 10);
                     }
 
                     return;
                 }
 
-                else if (IsFreeCoordAnswerRecomm((byte)(tagretCoord + 10), CLstCoordAnswerRecomm)) // down
+                else if (IsFreeCoordAnswerRecomm((byte)(targetCoord + 10), CLstCoordAnswerRecomm)) // down
                 {
-                    recommCoord = (byte)(tagretCoord + 10);
+                    recommCoord = (byte)(targetCoord + 10);
 
-                    if ((tagretCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm))
+                    if ((targetCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(targetCoord + 1), CLstCoordAnswerRecomm))
                     {
-                        recommCoordAdd1 = (byte)(tagretCoord + 1);
+                        recommCoordAdd1 = (byte)(targetCoord + 1);
                     }
 
                     return;
                 }
-                else if ((tagretCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(tagretCoord + 1), CLstCoordAnswerRecomm)) // rigth
+                else if ((targetCoord % 10 != 9) && IsFreeCoordAnswerRecomm((byte)(targetCoord + 1), CLstCoordAnswerRecomm)) // rigth
                 {
-                    recommCoord = (byte)(tagretCoord + 1);
+                    recommCoord = (byte)(targetCoord + 1);
 
                     return;
                 }
@@ -2476,7 +2476,7 @@ public class Init : MonoBehaviour
         recommCoordAdd1 = 255;
         recommCoordAdd2 = 255;
         recommCoordAdd3 = 255;
-        last_tagretCoord = -1;
+        last_targetCoord = -1;
     }//***********************************************************************  
 
     //*********************************************************************** 
