@@ -74,7 +74,7 @@ public class GO : MonoBehaviour {
         spriteRenderer.color = color;
 
         if (fCollider) {
-            BoxCollider boxCollider = go.AddComponent<BoxCollider>() as BoxCollider;
+            BoxCollider boxCollider = go.AddComponent<BoxCollider>();
             // Only the depth is changed to 0.1; the x and y size set when the collider was added
             // are kept.
             boxCollider.size = new Vector3(boxCollider.size.x, boxCollider.size.y, 0.1f);
@@ -99,7 +99,7 @@ public class GO : MonoBehaviour {
         spriteRenderer.sprite = sprite;
 
         if (fCollider) {
-            BoxCollider boxCollider = go.AddComponent<BoxCollider>() as BoxCollider;
+            BoxCollider boxCollider = go.AddComponent<BoxCollider>();
             boxCollider.size = new Vector3(boxCollider.size.x, boxCollider.size.y, 0.1f);
         }
         go.isStatic = true;

@@ -210,7 +210,7 @@ public class Init : MonoBehaviour
             // Cell clicks are limited to one every 0.18 seconds.
             if (CDelClick == null)
             {
-                CDelClick = new ACL { n = (object)0.18f };
+                CDelClick = new ACL { n = 0.18f };
                 Panel1(goClick);
             }
         }
@@ -220,7 +220,7 @@ public class Init : MonoBehaviour
         {
             if (CDelClick == null)
             {
-                CDelClick = new ACL { n = (object)0.18f };
+                CDelClick = new ACL { n = 0.18f };
                 Panel2(goClick);
             }
         }
@@ -236,7 +236,7 @@ public class Init : MonoBehaviour
         // The pressed icon shrinks to 1/1.3 of its size. The original scale is kept in l so it can
         // be restored after 0.3 seconds.
         goClick.transform.localScale = new Vector3(sc.x / 1.3f, sc.y / 1.3f, sc.z);
-        CClick = new ACL { k = goClick, n = (object)0.3f, l = (object)sc };
+        CClick = new ACL { k = goClick, n = 0.3f, l = sc };
 
     }//***********************************************************************  
 
@@ -738,7 +738,7 @@ public class Init : MonoBehaviour
         foreach (ACL item in CPanel1.LstC)
         {
             // Only cells that are set (t not null) count as occupied.
-            if ((item.t != null) && ((string)item.text).Replace("P1:", null) == coord) { return true; }
+            if ((item.t != null) && item.text.Replace("P1:", null) == coord) { return true; }
         }
         return false;
 
@@ -1229,7 +1229,7 @@ public class Init : MonoBehaviour
         // Only set cells are returned. A miss leaves null, and the caller treats that as a miss.
         foreach (ACL item in CPanel1.LstC)
         {
-            if ((item.t != null) && ((string)item.text).Replace("P1:", null) == coord) { return item; }
+            if ((item.t != null) && item.text.Replace("P1:", null) == coord) { return item; }
         }
 
         return null;
@@ -1465,7 +1465,7 @@ public class Init : MonoBehaviour
                     {
                         MarkAnswer(Convert.ToByte(x + "4"));
                         zeroAnswer.Add(Convert.ToByte(x + "0"));
-                    };
+                    }
 
                     if (x < 6)
                     {
@@ -1694,14 +1694,12 @@ public class Init : MonoBehaviour
                 {
                     if (baAnswer[Convert.ToByte(x + "0")] == 0) // answer grey
                     {
-                        // The byte is compared through its string form "0". This gives the same
-                        // result as comparing it with 0.
-                        if (baAnswer[Convert.ToByte(x + "1")].ToString() == "0" && baAnswer[Convert.ToByte(x + "2")].ToString() == "0" && // 1
-                                        baAnswer[Convert.ToByte(x + "3")].ToString() == "0" && zeroAnswer[0] != Convert.ToByte(x + "0")) // 3
+                        if (baAnswer[Convert.ToByte(x + "1")] == 0 && baAnswer[Convert.ToByte(x + "2")] == 0 && // 1
+                                        baAnswer[Convert.ToByte(x + "3")] == 0 && zeroAnswer[0] != Convert.ToByte(x + "0")) // 3
                         {
                             MarkAnswer(Convert.ToByte(x + "3"));
                             zeroAnswer2.Add(Convert.ToByte(x + "0"));
-                        };
+                        }
 
                         if (x < 7)
                         {
